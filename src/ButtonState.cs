@@ -1,0 +1,9 @@
+/// <summary>
+/// States of a single button
+/// </summary>
+public enum ButtonState
+{
+    DOWN,
+    SUSTAIN,
+    UP
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Used by AudioController to identify sound groupings
+/// </summary>
+public enum SoundCategory
+{
+    BEEP,
+    BOOP
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Used by Controller to flag that stuff
+/// </summary>
+public enum VirtualJoystickAxis
+{
+    NONE,
+    X,
+    Y
+}

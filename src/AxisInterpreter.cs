@@ -8,11 +8,11 @@ public class AxisInterpreter {
 
     public float Threshold;
 
-    public AxisInterpreter(string axisName, bool greaterThan, float threshold)
+    public AxisInterpreter(string axisName, bool positive, float treshold)
     {
         AxisName = axisName;
-        GreaterThan = greaterThan;
-        Threshold = threshold;
+        GreaterThan = positive;
+        Threshold = treshold;
     }
 
     public bool IsDown()

@@ -584,11 +584,11 @@ public class InputController : MonoBehaviour
 
     public void PrintKey(string key)
     {
-
+        Debug.Log("KEY " + key);
     }
 
     public void PrintAxis(string axis, float value)
     {
-
+        Debug.Log("AXIS " + axis + " " + value);
     }
 }

@@ -5,5 +5,8 @@ public enum VirtualJoystickAxis
 {
     NONE,
     X,
-    Y
+    Y,
+    None = NONE,
+    Horizontal = X,
+    Vertical = Y
 }

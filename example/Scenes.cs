@@ -64,6 +64,7 @@ public static class Scenes
         {
             field.SetValue(refs, field.FieldType == typeof(Canvas) ? canvas : MakePart(field.FieldType, field.Name, canvas.transform));
         }
+        // The title fader starts off: GameController switches it on
         refs.GameStartFader.gameObject.SetActive(false);
         Make<ScoreDisplay>("Score", refs.ScoreDisplay.transform).gameObject.AddComponent<TextMeshProUGUI>();
 

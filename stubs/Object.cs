@@ -263,16 +263,13 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get
-            {
-                Vector3 origin = parent == null ? new Vector3(0, 0, 0) : parent.position;
-                return new Vector3(origin.x + localPosition.x, origin.y + localPosition.y, origin.z + localPosition.z);
-            }
-            set
-            {
-                Vector3 origin = parent == null ? new Vector3(0, 0, 0) : parent.position;
-                localPosition = new Vector3(value.x - origin.x, value.y - origin.y, value.z - origin.z);
-            }
+            get { return new Vector3(origin.x + localPosition.x, origin.y + localPosition.y, origin.z + localPosition.z); }
+            set { localPosition = new Vector3(value.x - origin.x, value.y - origin.y, value.z - origin.z); }
+        }
+
+        Vector3 origin
+        {
+            get { return parent == null ? new Vector3(0, 0, 0) : parent.position; }
         }
 
         public Quaternion rotation

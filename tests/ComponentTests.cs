@@ -44,7 +44,7 @@ public class ComponentTests
         {
             Play.Frames(frames[stage]);
             Assert.Equal(alphas[stage], one.img.alpha, 3);
-            Assert.Equal(stage > 0, one.audioSource.isPlaying || stage > 1);
+            Assert.Equal(stage == 1, one.audioSource.isPlaying);
             Assert.False(two.IsPlaying);
         }
 

@@ -34,7 +34,7 @@ public static class Program
             if (played == 2 * FPS)
             {
                 Console.WriteLine("click: first domino");
-                Dominoes().First(d => d.DominoNumber == 0).Topple();
+                FirstDomino().Topple();
             }
             if (frame % FPS == 0)
             {
@@ -46,6 +46,14 @@ public static class Program
     public static Domino[] Dominoes()
     {
         return (Domino[])Object.FindObjectsOfType(typeof(Domino));
+    }
+
+    /// <summary>
+    /// The scene's first domino, the one the player clicks
+    /// </summary>
+    public static Domino FirstDomino()
+    {
+        return Dominoes().Single(d => d.DominoNumber == 0);
     }
 
     static void Status(int second)

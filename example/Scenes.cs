@@ -103,8 +103,7 @@ public static class Scenes
     /// </summary>
     static object MakePart(Type type, string name, Transform parent)
     {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent;
+        GameObject go = Make<RectTransform>(name, parent).gameObject;
         if (type == typeof(GameObject))
         {
             go.AddComponent<Image>();

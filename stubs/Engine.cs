@@ -70,7 +70,7 @@ namespace UnityEngine
             Clock += seconds;
             Time.deltaTime = seconds * Time.timeScale;
             List<Component> live = Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList();
-            foreach (Component c in live.Where(c => !c.started).ToList())
+            foreach (Component c in live.Where(c => !c.started))
             {
                 if (c && c.gameObject.activeInHierarchy)
                 {

@@ -38,7 +38,7 @@ public class GameSceneTests
         Assert.Same(game.LastYearRT, years.Single(d => d.IsLastYear).transform);
         Assert.Equal("2019", years.Single(d => d.IsLastYear).text.text);
 
-        Domino domino = Program.Dominoes().Single(d => d.DominoNumber == 0);
+        Domino domino = Program.FirstDomino();
         for (int n = 1; n <= 7; n++)
         {
             domino = domino.Next;
@@ -100,7 +100,7 @@ public class GameSceneTests
     public void NothingFallsUntilPlaying()
     {
         GameController game = Play.Game();
-        Domino first = Program.Dominoes().Single(d => d.DominoNumber == 0);
+        Domino first = Program.FirstDomino();
         first.Topple();
         Play.Frames(30);
         Assert.Equal(0, first.currentRotation);

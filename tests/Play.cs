@@ -73,7 +73,7 @@ static class Play
     public static Domino Topple(GameController game)
     {
         game.INPUT_CloseInstructions();
-        Domino first = Program.Dominoes().First(d => d.DominoNumber == 0);
+        Domino first = Program.FirstDomino();
         first.Topple();
         return first;
     }

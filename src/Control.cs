@@ -114,7 +114,7 @@ public class Control  {
             return AxisName;
         }
 
-        return AxisNameLinux;
+        return ForPlatform(AxisNameWin, AxisNameMac, AxisNameLinux);
     }
 
     /// <summary>
@@ -128,6 +128,25 @@ public class Control  {
             return KeyCode;
         }
 
-        return KeyCodeLinux;
+        return ForPlatform(KeyCodeWin, KeyCodeMac, KeyCodeLinux);
+    }
+
+    /// <summary>
+    /// The one of the three for the current platform: Windows, MacOS, else Linux
+    /// </summary>
+    /// <returns></returns>
+    public static T ForPlatform<T>(T win, T mac, T linux)
+    {
+        switch (Application.platform)
+        {
+            case RuntimePlatform.WindowsPlayer:
+            case RuntimePlatform.WindowsEditor:
+                return win;
+            case RuntimePlatform.OSXPlayer:
+            case RuntimePlatform.OSXEditor:
+                return mac;
+            default:
+                return linux;
+        }
     }
 }

@@ -487,7 +487,7 @@ public class InputController : MonoBehaviour
 	    {
 	        TouchInputEnabled = false;
 	    }
-	    else if (SystemInfo.deviceType == DeviceType.Handheld) { TouchInputEnabled = false; }
+	    else if (SystemInfo.deviceType == DeviceType.Handheld) { TouchInputEnabled = true; }
 
         Refs.obj.TouchInputToggle.isOn = TouchInputEnabled;
 	}

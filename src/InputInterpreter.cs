@@ -165,7 +165,7 @@ public class InputInterpreter
                 axisName = f.AxisName;
             }
         }
-        foreach (AxisData f in AxisLinux)
+        foreach (AxisData f in Control.ForPlatform(AxisWin, AxisMac, AxisLinux))
         {
             float tempAxis = Input.GetAxis(f.AxisName) * f.MultiplyFactor;
             if (Mathf.Abs(tempAxis) > Mathf.Abs(axis))
@@ -216,7 +216,7 @@ public class InputInterpreter
             }
         }
 
-        foreach (KeyCode button in ButtonsMac)
+        foreach (KeyCode button in Control.ForPlatform(ButtonsWin, ButtonsMac, ButtonsLinux))
         {
             if (Input.GetKeyDown(button))
             {
@@ -236,7 +236,7 @@ public class InputInterpreter
                 return ai.AxisName;
             }
         }
-        foreach (AxisInterpreter ai in ButtonAxisLinux)
+        foreach (AxisInterpreter ai in Control.ForPlatform(ButtonAxisWin, ButtonAxisMac, ButtonAxisLinux))
         {
 
             if (ai.IsDown())

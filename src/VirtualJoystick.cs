@@ -40,8 +40,8 @@ public class VirtualJoystick : MonoBehaviour
         HandleRT.localPosition = newPos;
 
         // Read values from the handle
-        CurrentJoystickValue.x = HandleRT.localPosition.x / RT.rect.width;
-        CurrentJoystickValue.y = HandleRT.localPosition.y / RT.rect.height;
+        CurrentJoystickValue.x = HandleRT.localPosition.x / (RT.rect.width / 2f);
+        CurrentJoystickValue.y = HandleRT.localPosition.y / (RT.rect.height / 2f);
 
         
         // No "Interprettation" update step - this read directly by main controller

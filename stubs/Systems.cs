@@ -194,6 +194,12 @@ namespace UnityEngine
     public static class Application
     {
         /// <summary>
+        /// This machine's OS, unless the host or a test sets another, as a device would
+        /// </summary>
+        public static RuntimePlatform platform { get; set; } = OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer
+            : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
+
+        /// <summary>
         /// Reports the URL: there is no browser here
         /// </summary>
         public static void OpenURL(string url)
@@ -210,6 +216,15 @@ namespace UnityEngine
         }
     }
 
+    public enum RuntimePlatform
+    {
+        OSXEditor,
+        OSXPlayer,
+        WindowsPlayer,
+        WindowsEditor,
+        LinuxPlayer
+    }
+
     public enum DeviceType
     {
         Unknown,
@@ -220,10 +235,10 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        public static DeviceType deviceType
-        {
-            get { return DeviceType.Desktop; }
-        }
+        /// <summary>
+        /// This machine, a desktop, unless the host or a test sets another, as a device would
+        /// </summary>
+        public static DeviceType deviceType { get; set; } = DeviceType.Desktop;
     }
 
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]

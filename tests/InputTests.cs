@@ -50,16 +50,31 @@ public class InputTests
         Assert.Equal("CA", refs.VirtualButtonShoulderRight.T.text);
         Assert.False(refs.TouchInputToggle.isOn);
         Assert.False(refs.VirtualButtonShoulderRight.gameObject.activeSelf);
+
+        // on a handheld device touch input starts on
+        SystemInfo.deviceType = DeviceType.Handheld;
+        try
+        {
+            Play.Game();
+            Assert.True(Refs.obj.TouchInputToggle.isOn);
+            Assert.True(Refs.obj.VirtualButtonShoulderRight.gameObject.activeSelf);
+        }
+        finally
+        {
+            SystemInfo.deviceType = DeviceType.Desktop;
+        }
     }
 
     [Fact]
     public void MappingsInUseAreShownAndFireOncePerPressWithTheStrongestAxis()
     {
-        string[] used = { "PRIMARY", "TRIGGER_LEFT", "Horizontal" };
+        string[] used = { "PRIMARY", "TRIGGER_LEFT", "Horizontal", "MouseHorizontal" };
         foreach (string mapping in used)
         {
             InputController.MappingNames[mapping].MappingInUse = true;
         }
+        RuntimePlatform platform = Application.platform;
+        Application.platform = RuntimePlatform.LinuxPlayer;
         try
         {
             GameController game = Play.Game();
@@ -83,9 +98,25 @@ public class InputTests
             Assert.Equal(2, Lines(log, "LMB"));
             Assert.Equal(2, Lines(log, "TRIGGER LEFT"));
 
+            // only this platform's keys, button axes and axes are read: Mac's key and Linux's trigger axis not on Windows
+            Application.platform = RuntimePlatform.WindowsPlayer;
+            Input.Press(KeyCode.JoystickButton16);
+            Input.SetAxis("Axis3", 1);
+            log = Play.Log(() => Play.Frames(1));
+            Assert.Equal(0, Lines(log, "LMB") + Lines(log, "TRIGGER LEFT"));
+            Input.Press(KeyCode.JoystickButton0);
+            Input.SetAxis("Axis9", 1);
+            log = Play.Log(() => Play.Frames(1));
+            Assert.Equal(1, Lines(log, "LMB"));
+            Assert.Equal(1, Lines(log, "TRIGGER LEFT"));
+            Application.platform = RuntimePlatform.OSXPlayer;
+            Input.SetAxis("Axis4", 0.5f);
+            Play.Frames(1);
+            Assert.Equal(1f, InputController.obj.mh);
+
             TouchOn(game);
             VirtualJoystick stick = refs.VirtualJoystickLeft;
-            stick.GetComponent<VirtualJoystickEventTrigger>().OnPointerDown(new PointerEventData { position = new Vector2(100, 0) });
+            stick.GetComponent<VirtualJoystickEventTrigger>().OnPointerDown(new PointerEventData { position = new Vector2(50, 0) });
             Input.SetAxis("Horizontal", 0.3f);
             Play.Frames(60);
             Assert.True(stick.Interpret().x > 0.3f);
@@ -100,7 +131,10 @@ public class InputTests
             {
                 InputController.MappingNames[mapping].MappingInUse = false;
             }
+            Application.platform = platform;
             Input.SetAxis("Axis3", 0);
+            Input.SetAxis("Axis4", 0);
+            Input.SetAxis("Axis9", 0);
             Input.SetAxis("Horizontal", 0);
         }
     }
@@ -141,7 +175,7 @@ public class InputTests
         Assert.Equal(-100f * VirtualJoystick.JOYSTICK_LERP_SPEED * Play.FRAME, stick.HandleRT.localPosition.x, 3);
         Play.Frames(120);
         Assert.Equal(-100f, stick.HandleRT.localPosition.x, 2);
-        Assert.Equal(stick.HandleRT.localPosition.x / stick.RT.rect.width, stick.Interpret().x);
+        Assert.Equal(-1f, stick.Interpret().x, 2);
 
         trigger.OnPointerUp(new PointerEventData());
         Assert.Equal(Vector2.zero, stick.ValueAtTouch);
@@ -170,8 +204,21 @@ public class InputTests
     public void ControlsGiveTheirNameOrThePlatformsOne()
     {
         Assert.Equal("Axis1", new Control("Axis1", null).GetAxis());
-        Assert.Equal("Axis3", new Control("Axis1", "Axis2", "Axis3", null).GetAxis());
         Assert.Equal(KeyCode.Q, new Control(KeyCode.Q, null).GetKey());
-        Assert.Equal(KeyCode.F, new Control(KeyCode.Q, KeyCode.E, KeyCode.F, null).GetKey());
+        RuntimePlatform platform = Application.platform;
+        try
+        {
+            foreach ((RuntimePlatform device, string axis, KeyCode key) in new[] { (RuntimePlatform.WindowsPlayer, "Axis1", KeyCode.Q),
+                (RuntimePlatform.OSXEditor, "Axis2", KeyCode.E), (RuntimePlatform.LinuxPlayer, "Axis3", KeyCode.F) })
+            {
+                Application.platform = device;
+                Assert.Equal(axis, new Control("Axis1", "Axis2", "Axis3", null).GetAxis());
+                Assert.Equal(key, new Control(KeyCode.Q, KeyCode.E, KeyCode.F, null).GetKey());
+            }
+        }
+        finally
+        {
+            Application.platform = platform;
+        }
     }
 }

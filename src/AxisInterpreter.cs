@@ -8,11 +8,11 @@ public class AxisInterpreter {
 
     public float Threshold;
 
-    public AxisInterpreter(string axisName, bool positive, float treshold)
+    public AxisInterpreter(string axisName, bool greaterThan, float threshold)
     {
         AxisName = axisName;
-        GreaterThan = positive;
-        Threshold = treshold;
+        GreaterThan = greaterThan;
+        Threshold = threshold;
     }
 
     public bool IsDown()

@@ -261,9 +261,9 @@ public class InputController : MonoBehaviour
                 new List<KeyCode>(){ KeyCode.JoystickButton13 },
 
                 new List<AxisInterpreter>(){},
-                new List<AxisInterpreter>(){new AxisInterpreter("Axis7", positive:true, treshold:0.5f)},
+                new List<AxisInterpreter>(){new AxisInterpreter("Axis7", greaterThan:true, threshold:0.5f)},
                 new List<AxisInterpreter>(){},
-                new List<AxisInterpreter>(){new AxisInterpreter("Axis8", positive:true, treshold:-0.5f)},
+                new List<AxisInterpreter>(){new AxisInterpreter("Axis8", greaterThan:true, threshold:-0.5f)},
 
                 new List<AxisData>(){}, new List<AxisData>(){},
                 new List<AxisData>(),  new List<AxisData>(){},
@@ -287,9 +287,9 @@ public class InputController : MonoBehaviour
                 new List<KeyCode>(){ KeyCode.JoystickButton14 },
 
                 new List<AxisInterpreter>(){},
-                new List<AxisInterpreter>(){new AxisInterpreter("Axis7", treshold:-0.5f, positive: false)},
+                new List<AxisInterpreter>(){new AxisInterpreter("Axis7", threshold:-0.5f, greaterThan: false)},
                 new List<AxisInterpreter>(){},
-                new List<AxisInterpreter>(){new AxisInterpreter("Axis8", treshold:0.5f, positive:false)},
+                new List<AxisInterpreter>(){new AxisInterpreter("Axis8", threshold:0.5f, greaterThan:false)},
 
                 new List<AxisData>(){}, new List<AxisData>(){},
                 new List<AxisData>(),  new List<AxisData>(){},
@@ -312,9 +312,9 @@ public class InputController : MonoBehaviour
                 new List<KeyCode>(){ KeyCode.JoystickButton11 },
 
                 new List<AxisInterpreter>(){},
-                new List<AxisInterpreter>(){new AxisInterpreter("Axis6", treshold:-0.5f, positive: false)},
+                new List<AxisInterpreter>(){new AxisInterpreter("Axis6", threshold:-0.5f, greaterThan: false)},
                 new List<AxisInterpreter>(){},
-                new List<AxisInterpreter>(){new AxisInterpreter("Axis7", treshold:-0.5f, positive:false)},
+                new List<AxisInterpreter>(){new AxisInterpreter("Axis7", threshold:-0.5f, greaterThan:false)},
 
                 new List<AxisData>(){}, new List<AxisData>(){},
                 new List<AxisData>(),  new List<AxisData>(){},
@@ -337,9 +337,9 @@ public class InputController : MonoBehaviour
                 new List<KeyCode>(){ KeyCode.JoystickButton12 },
 
                 new List<AxisInterpreter>(){},
-                new List<AxisInterpreter>(){new AxisInterpreter("Axis6", positive:true, treshold:0.5f)},
+                new List<AxisInterpreter>(){new AxisInterpreter("Axis6", greaterThan:true, threshold:0.5f)},
                 new List<AxisInterpreter>(){},
-                new List<AxisInterpreter>(){new AxisInterpreter("Axis7", positive:true, treshold:0.5f)},
+                new List<AxisInterpreter>(){new AxisInterpreter("Axis7", greaterThan:true, threshold:0.5f)},
 
                 new List<AxisData>(){}, new List<AxisData>(){},
                 new List<AxisData>(),  new List<AxisData>(){},
@@ -362,9 +362,9 @@ public class InputController : MonoBehaviour
                 new List<KeyCode>(){ },
 
                 new List<AxisInterpreter>(){},
-                new List<AxisInterpreter>(){ new AxisInterpreter("Axis9", positive:true, treshold:0.95f)},
-                new List<AxisInterpreter>(){new AxisInterpreter("Axis5", positive:true, treshold:0.95f)},
-                new List<AxisInterpreter>(){new AxisInterpreter("Axis3", positive:true, treshold:0.95f)},
+                new List<AxisInterpreter>(){ new AxisInterpreter("Axis9", greaterThan:true, threshold:0.95f)},
+                new List<AxisInterpreter>(){new AxisInterpreter("Axis5", greaterThan:true, threshold:0.95f)},
+                new List<AxisInterpreter>(){new AxisInterpreter("Axis3", greaterThan:true, threshold:0.95f)},
 
                 new List<AxisData>(){}, new List<AxisData>(){},
                 new List<AxisData>(),  new List<AxisData>(){},
@@ -387,9 +387,9 @@ public class InputController : MonoBehaviour
                 new List<KeyCode>(){ },
 
                 new List<AxisInterpreter>(){},
-                new List<AxisInterpreter>(){ new AxisInterpreter("Axis10", positive:true, treshold:0.95f)},
-                new List<AxisInterpreter>(){new AxisInterpreter("Axis6", positive:true, treshold:0.95f)},
-                new List<AxisInterpreter>(){new AxisInterpreter("Axis6", positive:true, treshold:0.95f)},
+                new List<AxisInterpreter>(){ new AxisInterpreter("Axis10", greaterThan:true, threshold:0.95f)},
+                new List<AxisInterpreter>(){new AxisInterpreter("Axis6", greaterThan:true, threshold:0.95f)},
+                new List<AxisInterpreter>(){new AxisInterpreter("Axis6", greaterThan:true, threshold:0.95f)},
 
                 new List<AxisData>(){}, new List<AxisData>(){},
                 new List<AxisData>(),  new List<AxisData>(){},

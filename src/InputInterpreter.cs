@@ -180,14 +180,14 @@ public class InputInterpreter
             Vector2 vjAxes = vj.Interpret();
             switch (VirtualJoystickAxis)
             {
-                case VirtualJoystickAxis.X:
+                case VirtualJoystickAxis.Horizontal:
                     if (Mathf.Abs(vjAxes.x) > Mathf.Abs(axis))
                     {
                         axis = vjAxes.x;
                         axisName = vj.name;
                     }
                     break;
-                case VirtualJoystickAxis.Y:
+                case VirtualJoystickAxis.Vertical:
                     if (Mathf.Abs(vjAxes.y) > Mathf.Abs(axis))
                     {
                         axis = vjAxes.y;

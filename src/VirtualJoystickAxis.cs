@@ -3,10 +3,7 @@
 /// </summary>
 public enum VirtualJoystickAxis
 {
-    NONE,
-    X,
-    Y,
-    None = NONE,
-    Horizontal = X,
-    Vertical = Y
+    None,
+    Horizontal,
+    Vertical
 }

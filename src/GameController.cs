@@ -53,7 +53,7 @@ public class GameController : MonoBehaviour
     void Start()
     {
         Refs.obj.GameStartFader.gameObject.SetActive(true);
-        Refs.obj.CreditsText.text = "This game was made by Sam Rivera\n9 February 2019 for 1 hour game jam 198. Theme \"Minimalist\"";
+        Refs.obj.CreditsText.text = "This game was made by " + AUTHOR + "\n" + DATE + " for " + JAM + ". Theme \"" + THEME + "\"";
         Refs.obj.TitleText.text = TITLE;
         Refs.obj.InstructionsText.text = INSTRUCTIONS;
 

@@ -28,23 +28,23 @@ public class InputController : MonoBehaviour
 
     public static Dictionary<string, ButtonData> MappingNames = new Dictionary<string, ButtonData>
     {
-        { "Horizontal", new ButtonData(false, "Horizontal","") },
-        { "Vertical", new ButtonData(false, "Vertical","") },
-        { "MouseHorizontal", new ButtonData(false,  "Mouse Horizontal","")},
-        { "MouseVertical", new ButtonData(false, "Mouse Vertical","") },
-        { "PRIMARY", new ButtonData(false, "Primary action","A")  },
-        { "SECONDARY", new ButtonData(false, "Secondary action","B") },
-        { "TERTIARY", new ButtonData(false, "Tertiary action","X") },
-        { "QUATERNARY", new ButtonData(false, "Quaternary action","Y") },
-        { "SELECT_1", new ButtonData(false, "Select 1","1")  },
-        { "SELECT_2", new ButtonData(false, "Select 2","2") },
-        { "SELECT_3", new ButtonData(false, "Select 3","3") },
-        { "SELECT_4", new ButtonData(false, "Select 4","4") },
-        { "TRIGGER_LEFT", new ButtonData(false, "Trigger Left", "TL") },
-        { "TRIGGER_RIGHT", new ButtonData(false, "Trigger Right", "TR") },
-        { "SHOULDER_LEFT", new ButtonData(false, "Shoulder Left","SL") },
-        { "SHOULDER_RIGHT", new ButtonData(false, "Shoulder Right", "SR") },
-        { "CATCH_ALL", new ButtonData(true, "Catch all","CA") },
+        { ButtonCodes.HORIZONTAL, new ButtonData(false, "Horizontal","") },
+        { ButtonCodes.VERTICAL, new ButtonData(false, "Vertical","") },
+        { ButtonCodes.MOUSE_HORIZONTAL, new ButtonData(false,  "Mouse Horizontal","")},
+        { ButtonCodes.MOUSE_VERTICAL, new ButtonData(false, "Mouse Vertical","") },
+        { ButtonCodes.PRIMARY_ACTION, new ButtonData(false, "Primary action","A")  },
+        { ButtonCodes.SECONDARY_ACTION, new ButtonData(false, "Secondary action","B") },
+        { ButtonCodes.TERTIARY_ACTION, new ButtonData(false, "Tertiary action","X") },
+        { ButtonCodes.QUATERNARY_ACTION, new ButtonData(false, "Quaternary action","Y") },
+        { ButtonCodes.SELECT_1, new ButtonData(false, "Select 1","1")  },
+        { ButtonCodes.SELECT_2, new ButtonData(false, "Select 2","2") },
+        { ButtonCodes.SELECT_3, new ButtonData(false, "Select 3","3") },
+        { ButtonCodes.SELECT_4, new ButtonData(false, "Select 4","4") },
+        { ButtonCodes.TRIGGER_LEFT, new ButtonData(false, "Trigger Left", "TL") },
+        { ButtonCodes.TRIGGER_RIGHT, new ButtonData(false, "Trigger Right", "TR") },
+        { ButtonCodes.SHOULDER_LEFT, new ButtonData(false, "Shoulder Left","SL") },
+        { ButtonCodes.SHOULDER_RIGHT, new ButtonData(false, "Shoulder Right", "SR") },
+        { ButtonCodes.CATCH_ALL, new ButtonData(true, "Catch all","CA") },
     };
 
     public Dictionary<string, InputInterpreter> Key2Action;
@@ -71,20 +71,20 @@ public class InputController : MonoBehaviour
 	    {
 	        allAxes.Add(new AxisData("Axis" + i));
 	    }
-	    allAxes.Add(new AxisData("Horizontal"));
-	    allAxes.Add(new AxisData("Vertical"));
-	    allAxes.Add(new AxisData("MouseHorizontal"));
-	    allAxes.Add(new AxisData("MouseVertical"));
+	    allAxes.Add(new AxisData(ButtonCodes.HORIZONTAL));
+	    allAxes.Add(new AxisData(ButtonCodes.VERTICAL));
+	    allAxes.Add(new AxisData(ButtonCodes.MOUSE_HORIZONTAL));
+	    allAxes.Add(new AxisData(ButtonCodes.MOUSE_VERTICAL));
 
 	    Key2Action = new Dictionary<string, InputInterpreter>
 	    {
-	        {"Vertical", new InputInterpreter("Vertical", new List<KeyCode>() {}, new List<KeyCode>(),
+	        {ButtonCodes.VERTICAL, new InputInterpreter(ButtonCodes.VERTICAL, new List<KeyCode>() {}, new List<KeyCode>(),
 	            new List<KeyCode>(), new List<KeyCode>() {},
 
                 new List<AxisInterpreter>() {}, new List<AxisInterpreter>() {},
                 new List<AxisInterpreter>() {}, new List<AxisInterpreter>() {},
 
-                new List<AxisData>() {new AxisData("Vertical")}, new List<AxisData>() {},
+                new List<AxisData>() {new AxisData(ButtonCodes.VERTICAL)}, new List<AxisData>() {},
                 new List<AxisData>(),  new List<AxisData>() {},
 
                 new List<VirtualJoystick>() {Refs.obj.VirtualJoystickLeft}, VirtualJoystickAxis.Vertical,
@@ -99,13 +99,13 @@ public class InputController : MonoBehaviour
                     Refs.obj.PhoneVertical
                 }
                 ) },
-	        {"Horizontal", new InputInterpreter("Horizontal", new List<KeyCode>() {}, new List<KeyCode>(),
+	        {ButtonCodes.HORIZONTAL, new InputInterpreter(ButtonCodes.HORIZONTAL, new List<KeyCode>() {}, new List<KeyCode>(),
                 new List<KeyCode>(), new List<KeyCode>() {},
 
                 new List<AxisInterpreter>() {}, new List<AxisInterpreter>() {},
                 new List<AxisInterpreter>() {}, new List<AxisInterpreter>() {},
 
-                new List<AxisData>() {new AxisData("Horizontal")}, new List<AxisData>() {},
+                new List<AxisData>() {new AxisData(ButtonCodes.HORIZONTAL)}, new List<AxisData>() {},
                 new List<AxisData>(),  new List<AxisData>() {},
 
                 new List<VirtualJoystick>() {Refs.obj.VirtualJoystickLeft}, VirtualJoystickAxis.Horizontal,
@@ -120,16 +120,16 @@ public class InputController : MonoBehaviour
                     Refs.obj.PhoneHorizontal
                 }
 	        )},
-	        {"MouseVertical", new InputInterpreter("MouseVertical", new List<KeyCode>() {}, new List<KeyCode>(),
+	        {ButtonCodes.MOUSE_VERTICAL, new InputInterpreter(ButtonCodes.MOUSE_VERTICAL, new List<KeyCode>() {}, new List<KeyCode>(),
                 new List<KeyCode>(), new List<KeyCode>() {},
 
                 new List<AxisInterpreter>() {}, new List<AxisInterpreter>() {},
                 new List<AxisInterpreter>() {}, new List<AxisInterpreter>() {},
 
                 new List<AxisData>() {},
-                new List<AxisData>() {new AxisData("MouseVertical"), new AxisData("Axis5", -1.0f)},
-                new List<AxisData>() {new AxisData("MouseVertical"), new AxisData("Axis4", -1.0f)},
-                new List<AxisData>() {new AxisData("MouseVertical"), new AxisData("Axis5", -1.0f)},
+                new List<AxisData>() {new AxisData(ButtonCodes.MOUSE_VERTICAL), new AxisData("Axis5", -1.0f)},
+                new List<AxisData>() {new AxisData(ButtonCodes.MOUSE_VERTICAL), new AxisData("Axis4", -1.0f)},
+                new List<AxisData>() {new AxisData(ButtonCodes.MOUSE_VERTICAL), new AxisData("Axis5", -1.0f)},
 
                 new List<VirtualJoystick>() {Refs.obj.VirtualJoystickRight}, VirtualJoystickAxis.Vertical,
                 new List<VirtualButton>() { }, new List<Action<string>>() { },
@@ -142,16 +142,16 @@ public class InputController : MonoBehaviour
                     Refs.obj.PhoneMouseVertical
                 }
             )},
-	        {"MouseHorizontal", new InputInterpreter("MouseHorizontal", new List<KeyCode>() {}, new List<KeyCode>(),
+	        {ButtonCodes.MOUSE_HORIZONTAL, new InputInterpreter(ButtonCodes.MOUSE_HORIZONTAL, new List<KeyCode>() {}, new List<KeyCode>(),
                 new List<KeyCode>(), new List<KeyCode>() {},
 
                 new List<AxisInterpreter>() {}, new List<AxisInterpreter>() {},
                 new List<AxisInterpreter>() {}, new List<AxisInterpreter>() {},
 
                 new List<AxisData>() {},
-                new List<AxisData>() {new AxisData("MouseHorizontal"), new AxisData("Axis4")},
-                new List<AxisData>() {new AxisData("MouseHorizontal"), new AxisData("Axis3")},
-                new List<AxisData>() {new AxisData("MouseHorizontal"), new AxisData("Axis4")},
+                new List<AxisData>() {new AxisData(ButtonCodes.MOUSE_HORIZONTAL), new AxisData("Axis4")},
+                new List<AxisData>() {new AxisData(ButtonCodes.MOUSE_HORIZONTAL), new AxisData("Axis3")},
+                new List<AxisData>() {new AxisData(ButtonCodes.MOUSE_HORIZONTAL), new AxisData("Axis4")},
 
                 new List<VirtualJoystick>() {Refs.obj.VirtualJoystickRight}, VirtualJoystickAxis.Horizontal,
                 new List<VirtualButton>() { }, new List<Action<string>>() { },
@@ -164,7 +164,7 @@ public class InputController : MonoBehaviour
                     Refs.obj.PhoneMouseHorizontal
                 }
             )},
-	        {"PRIMARY", new InputInterpreter("PRIMARY", new List<KeyCode>() {KeyCode.LeftControl , KeyCode.RightControl}, new List<KeyCode>() { KeyCode.Mouse0, KeyCode.JoystickButton0 },
+	        {ButtonCodes.PRIMARY_ACTION, new InputInterpreter(ButtonCodes.PRIMARY_ACTION, new List<KeyCode>() {KeyCode.LeftControl , KeyCode.RightControl}, new List<KeyCode>() { KeyCode.Mouse0, KeyCode.JoystickButton0 },
                 new List<KeyCode>() { KeyCode.Mouse0, KeyCode.JoystickButton16 },
                 new List<KeyCode>() { KeyCode.Mouse0, KeyCode.JoystickButton0 },
 
@@ -187,7 +187,7 @@ public class InputController : MonoBehaviour
                     Refs.obj.PhonePrimary
                 }
             )},
-	        {"SECONDARY", new InputInterpreter("SECONDARY", new List<KeyCode>(){KeyCode.Mouse1, KeyCode.LeftAlt, KeyCode.RightAlt},
+	        {ButtonCodes.SECONDARY_ACTION, new InputInterpreter(ButtonCodes.SECONDARY_ACTION, new List<KeyCode>(){KeyCode.Mouse1, KeyCode.LeftAlt, KeyCode.RightAlt},
 	            new List<KeyCode>() {KeyCode.JoystickButton1}, new List<KeyCode>() {KeyCode.JoystickButton17}, new List<KeyCode>() {KeyCode.JoystickButton1},
 
                 new List<AxisInterpreter>() {},new List<AxisInterpreter>() {},
@@ -210,7 +210,7 @@ public class InputController : MonoBehaviour
                 }
 
 	        )},
-            {"TERTIARY", new InputInterpreter("TERTIARY", new List<KeyCode>(){KeyCode.Mouse2, KeyCode.LeftShift, KeyCode.RightShift},
+            {ButtonCodes.TERTIARY_ACTION, new InputInterpreter(ButtonCodes.TERTIARY_ACTION, new List<KeyCode>(){KeyCode.Mouse2, KeyCode.LeftShift, KeyCode.RightShift},
 	            new List<KeyCode>() {KeyCode.JoystickButton2 }, new List<KeyCode>() {KeyCode.JoystickButton18}, new List<KeyCode>() {KeyCode.JoystickButton2 },
 
                 new List<AxisInterpreter>() {},new List<AxisInterpreter>() {},
@@ -232,7 +232,7 @@ public class InputController : MonoBehaviour
                     Refs.obj.PhoneTertiary
                 }
 	        )},
-	        {"QUATERNARY", new InputInterpreter("QUATERNARY", new List<KeyCode>(){KeyCode.Mouse3, KeyCode.Space },
+	        {ButtonCodes.QUATERNARY_ACTION, new InputInterpreter(ButtonCodes.QUATERNARY_ACTION, new List<KeyCode>(){KeyCode.Mouse3, KeyCode.Space },
 	            new List<KeyCode>() {KeyCode.JoystickButton3 }, new List<KeyCode>() {KeyCode.JoystickButton19 }, new List<KeyCode>() {KeyCode.JoystickButton3 },
 
                 new List<AxisInterpreter>() {},new List<AxisInterpreter>() {},
@@ -254,7 +254,7 @@ public class InputController : MonoBehaviour
                     Refs.obj.PhoneQuarternary
                 }
 	        )},
-            {"SELECT_1", new InputInterpreter("SELECT_1",
+            {ButtonCodes.SELECT_1, new InputInterpreter(ButtonCodes.SELECT_1,
 		        new List<KeyCode>(){ KeyCode.Alpha1},
 	            new List<KeyCode>(){ },
                 new List<KeyCode>(){ KeyCode.JoystickButton5 },
@@ -280,7 +280,7 @@ public class InputController : MonoBehaviour
                 }
 
 	        )},
-	        {"SELECT_2", new InputInterpreter("SELECT_2",
+	        {ButtonCodes.SELECT_2, new InputInterpreter(ButtonCodes.SELECT_2,
 	            new List<KeyCode>(){ KeyCode.Alpha2},
 	            new List<KeyCode>(){ },
                 new List<KeyCode>(){ KeyCode.JoystickButton6 },
@@ -305,7 +305,7 @@ public class InputController : MonoBehaviour
                     Refs.obj.PhoneButton2
                 }
 	        )},
-	        {"SELECT_3", new InputInterpreter("SELECT_3",
+	        {ButtonCodes.SELECT_3, new InputInterpreter(ButtonCodes.SELECT_3,
 	            new List<KeyCode>(){ KeyCode.Alpha3},
 	            new List<KeyCode>(){ },
                 new List<KeyCode>(){ KeyCode.JoystickButton8 },
@@ -330,7 +330,7 @@ public class InputController : MonoBehaviour
                     Refs.obj.PhoneButton3
                 }
 	        )},
-	        {"SELECT_4", new InputInterpreter("SELECT_4",
+	        {ButtonCodes.SELECT_4, new InputInterpreter(ButtonCodes.SELECT_4,
 	            new List<KeyCode>(){ KeyCode.Alpha4},
 	            new List<KeyCode>(){ },
                 new List<KeyCode>(){ KeyCode.JoystickButton7 },
@@ -355,7 +355,7 @@ public class InputController : MonoBehaviour
                     Refs.obj.PhoneButton4
                 }
 	        )},
-            {"TRIGGER_LEFT", new InputInterpreter("TRIGGER_LEFT",
+            {ButtonCodes.TRIGGER_LEFT, new InputInterpreter(ButtonCodes.TRIGGER_LEFT,
 	            new List<KeyCode>(){ KeyCode.Q},
 	            new List<KeyCode>(){ },
                 new List<KeyCode>(){},
@@ -380,7 +380,7 @@ public class InputController : MonoBehaviour
                     Refs.obj.PhoneTriggerLeft
                 }
 	        )},
-	        {"TRIGGER_RIGHT", new InputInterpreter("TRIGGER_RIGHT",
+	        {ButtonCodes.TRIGGER_RIGHT, new InputInterpreter(ButtonCodes.TRIGGER_RIGHT,
 	            new List<KeyCode>(){ KeyCode.E},
 	            new List<KeyCode>(){ },
                 new List<KeyCode>(){},
@@ -405,7 +405,7 @@ public class InputController : MonoBehaviour
                     Refs.obj.PhoneTriggerRight
                 }
 	        )},
-            {"SHOULDER_LEFT", new InputInterpreter("SHOULDER_LEFT",
+            {ButtonCodes.SHOULDER_LEFT, new InputInterpreter(ButtonCodes.SHOULDER_LEFT,
 	            new List<KeyCode>(){ KeyCode.F},
 	            new List<KeyCode>(){ KeyCode.JoystickButton4 },
                 new List<KeyCode>(){KeyCode.JoystickButton13},
@@ -430,7 +430,7 @@ public class InputController : MonoBehaviour
                     Refs.obj.PhoneShoulderLeft
                 }
 	        )},
-	        {"SHOULDER_RIGHT", new InputInterpreter("SHOULDER_RIGHT",
+	        {ButtonCodes.SHOULDER_RIGHT, new InputInterpreter(ButtonCodes.SHOULDER_RIGHT,
                 new List<KeyCode>(){ KeyCode.G},
 	            new List<KeyCode>(){ KeyCode.JoystickButton5 },
                 new List<KeyCode>(){KeyCode.JoystickButton14},
@@ -456,7 +456,7 @@ public class InputController : MonoBehaviour
                 }
 
 	        )},
-            {"CATCH_ALL", new InputInterpreter("CATCH_ALL",
+            {ButtonCodes.CATCH_ALL, new InputInterpreter(ButtonCodes.CATCH_ALL,
 
                 allKeys,
 	            new List<KeyCode>(){ KeyCode.JoystickButton5 },

@@ -36,7 +36,7 @@ public class SplashController : MonoBehaviour
     private void Update()
     {
         // Escape if a button was pressed
-        if (Input.GetButtonDown("RMB") || Input.GetButtonDown("LMB"))
+        if (Input.GetButtonDown(ButtonCodes.MOUSE_RIGHT) || Input.GetButtonDown(ButtonCodes.MOUSE_LEFT))
         {
             OpenPlayScene();
         }

@@ -139,11 +139,11 @@ public class GameController : MonoBehaviour
 
         if (!LastYearReached)
         {
-            Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position, new Vector3(CameraTargetX, 0, -10), 2 * Time.deltaTime);
+            Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position, new Vector3(CameraTargetX, 0, -10), CameraMove.CAMERA_LERP_SPEED * Time.deltaTime);
         }
         else
         {
-            Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position, new Vector3(LastYearRT.position.x, 0, -10), 2 * Time.deltaTime);
+            Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position, new Vector3(LastYearRT.position.x, 0, -10), CameraMove.CAMERA_LERP_SPEED * Time.deltaTime);
         }
 
         GameSpeed = Mathf.Min(1, GameSpeed + Time.deltaTime * 0.5f);

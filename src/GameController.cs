@@ -329,7 +329,6 @@ public class GameController : MonoBehaviour
         Refs.obj.GameButtons.SetActive(false);
         Refs.obj.ScoreDisplay.SetActive(false);
         Refs.obj.GameOverScreen.SetActive(false);
-        Refs.obj.GameOverScreen.SetActive(false);
         Refs.obj.PauseScreen.SetActive(false);
 
         switch (GameState)
